@@ -1,7 +1,6 @@
 using LunarConsolePlugin;
 using Obvarex.Joy.Modules.Advertisement.AppodealService.Code.UI;
 using Obvarex.Modules.AdsCore.Abstract;
-using Obvarex.Modules.Common.Scripts.Api.Window;
 using UniRx;
 using UnityEngine;
 

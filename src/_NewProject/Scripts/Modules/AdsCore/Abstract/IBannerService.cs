@@ -1,0 +1,7 @@
+namespace Obvarex.Modules.AdsCore.Abstract
+{
+    public interface IBannerService : IAdService
+    {
+        void HideAd();
+    }
+}
