@@ -2,9 +2,12 @@ using Obvarex.Joy.Modules.Advertisement.AppodealService.Code;
 using Obvarex.Joy.Modules.Advertisement.AppodealService.Code.Services;
 using Obvarex.Joy.Modules.Advertisement.AppodealService.Code.Structures;
 using Obvarex.Modules.AdsCore.Structures;
+using LunarConsolePlugin;
 using System.Collections.Generic;
 using System.Threading;
 using UniRx;
+using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace AppodealService.Tests
@@ -92,6 +95,25 @@ namespace AppodealService.Tests
             Assert.Equal(RequestStatus.Expired, rewarded.Status.Value.Status);
             rewarded.onRewardedVideoClosed(false);
             Assert.Equal(RequestStatus.Close, rewarded.Status.Value.Status);
+        }
+
+        [Fact]
+        public void PlayerStartsTheClientWithItsWindow()
+        {
+            UnityPlayer.Player.StartScene(null);
+            GameObject errorPanel = GameObject.Find("ErrorPanel");
+            Assert.False(errorPanel.activeSelf);
+
+            GameObject.Find("ShowRewardBtn").GetComponent<Button>().Click();
+            GameObject.Find("ShowRewardBtn").GetComponent<Button>().Click();
+            Assert.True(errorPanel.activeSelf);
+            GameObject.Find("CloseErrorPanelBtn").GetComponent<Button>().Click();
+            Assert.False(errorPanel.activeSelf);
+
+            LunarConsole.Actions["Hide UI"]();
+            Assert.False(GameObject.Find("AppodealWindow").activeSelf);
+            LunarConsole.Actions["Show UI"]();
+            Assert.True(GameObject.Find("AppodealWindow").activeSelf);
         }
     }
 }
