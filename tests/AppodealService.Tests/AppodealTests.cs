@@ -1,8 +1,9 @@
+using AppodealAds.Unity.Api;
+using LunarConsolePlugin;
 using Obvarex.Joy.Modules.Advertisement.AppodealService.Code;
 using Obvarex.Joy.Modules.Advertisement.AppodealService.Code.Services;
 using Obvarex.Joy.Modules.Advertisement.AppodealService.Code.Structures;
 using Obvarex.Modules.AdsCore.Structures;
-using LunarConsolePlugin;
 using System.Collections.Generic;
 using System.Threading;
 using UniRx;
@@ -35,6 +36,7 @@ namespace AppodealService.Tests
         public void BannerOfTheConfiguredTypeIsShownThenHidden()
         {
             AppodealApi api = MakeApi(bannerType: BannerType.BANNER_TOP);
+            Assert.True(Appodeal.isLoaded((int)BannerType.BANNER_TOP));
 
             api.ShowBannerAd();
             Assert.Equal(RequestStatus.Show, api.BannerAdStatus.Value.Status);
